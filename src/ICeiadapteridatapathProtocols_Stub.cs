@@ -5,12 +5,6 @@ namespace Ixvera.IFace.Ceiadapteridatapath
     using System.Runtime.InteropServices;
     using int32 = System.Int32;
 
-    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-    internal delegate IntPtr ICeiadapteridatapathProtocols_GetIBitmapTransferProtocolServerDelegate(IntPtr instance, IntPtr client);
-
-    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-    internal delegate void ICeiadapteridatapathProtocols_OnReleaseDelegate(IntPtr mirror);
-
     /// <summary>
     /// Passed by value to native code, so the field layout is the callback table layout.
     /// </summary>

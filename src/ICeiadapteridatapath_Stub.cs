@@ -5,12 +5,6 @@ namespace Ixvera.IFace.Ceiadapteridatapath
     using System.Runtime.InteropServices;
     using int32 = System.Int32;
 
-    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-    internal delegate IntPtr ICeiadapteridatapath_GetProtocolsServerDelegate(IntPtr instance, IntPtr peerName);
-
-    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-    internal delegate void ICeiadapteridatapath_OnReleaseDelegate(IntPtr mirror);
-
     /// <summary>
     /// The native side receives this struct by value, so field order must match the native callback
     /// table.
