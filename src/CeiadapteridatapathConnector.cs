@@ -33,6 +33,7 @@ namespace  Ixvera.IFace.Ceiadapteridatapath
             // reference is dropped.
             GC.Collect();
             CWrapper.ceiadapteridatapath_ceiadapteridatapath__remove_ref(CeiadapteridatapathStub.Handle);
+            CeiadapteridatapathStub.Handle = IntPtr.Zero;
         }
 
         public static ICeiadapteridatapath

@@ -40,7 +40,7 @@ namespace Ixvera.IFace.Ceiadapteridatapath
         /// </summary>
         public override int GetHashCode() {
             return 0
-            ^ this.Id_Impl.GetHashCode();
+            ^ (this.Id_Impl?.GetHashCode() ?? 0);
 
         }
         /// <summary>

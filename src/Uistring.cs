@@ -42,7 +42,7 @@ namespace Ixvera.IFace.Ceiadapteridatapath
         /// </summary>
         public override int GetHashCode() {
             return 0
-            ^ this.Data_Impl.GetHashCode();
+            ^ (this.Data_Impl?.GetHashCode() ?? 0);
 
 
         }

@@ -56,6 +56,7 @@ namespace Ixvera.IFace.Ceiadapteridatapath.Tests
 
             first.Dispose();
             CeiadapteridatapathConnector.UnregisterServer();
+            CeiadapteridatapathConnector.UnregisterServer();
             second.GetProtocolsServer("rip-1");
             Assert.Equal(new[] { "rip-1" }, module.PeerNames);
 

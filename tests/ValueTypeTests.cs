@@ -46,6 +46,8 @@ namespace Ixvera.IFace.Ceiadapteridatapath.Tests
             Assert.Equal(new Uistring(), new Uistring { Data = null });
             Assert.NotEqual(new Uistring(), new Uistring { Data = "" });
             Assert.Null(new Uistring().Data);
+            Assert.Equal(new Uistring().GetHashCode(), new Uistring { Data = null }.GetHashCode());
+            Assert.Equal(new RipUnitId().GetHashCode(), new RipUnitId { Id = null }.GetHashCode());
         }
 
         [Fact]
