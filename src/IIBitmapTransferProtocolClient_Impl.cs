@@ -47,14 +47,11 @@ internal class IBitmapTransferProtocolClientProxy : IIBitmapTransferProtocolClie
 
       Dus.Trace3("Dispose called object reference count: " + mObjectReferenceCount
         + ", for object: " + mHandle.ToString() + ", disposing: " + disposing.ToString()
-        + " , already disposed: " + mDisposed.ToString() + ".", "DUS",
-        "C:\\agent01\\_work\\5\\b\\Release_Win32\\interfaces\\InterMediates\\ceiadapteridatapath.ifcodegen\\generated\\cs\\ceiadapteridatapath\\csharp\\src\\IIBitmapTransferProtocolClient_Impl.cs",
-        102, "Dispose");
+        + " , already disposed: " + mDisposed.ToString() + ".", "DUS");
 
       // Reaching this from the finalizer without an earlier Dispose means the native reference is
       // never released.
-      Dus.Assert(disposing || mDisposed, "IPC object not disposed, destructor was called with IPC " + "references left!", "DUS", "C:\\agent01\\_work\\5\\b\\Release_Win32\\interfaces\\InterMediates\\ceiadapteridatapath.ifcodegen\\generated\\cs\\ceiadapteridatapath\\csharp\\src\\IIBitmapTransferProtocolClient_Impl.cs",
-        103, "Dispose");
+      Dus.Assert(disposing || mDisposed, "IPC object not disposed, destructor was called with IPC " + "references left!", "DUS");
 
       // Runs once, on the final Dispose(true). Finalizer calls never release anything.
       if(disposing == true && mObjectReferenceCount == 0 && mDisposed == false) {
@@ -121,9 +118,7 @@ internal class IBitmapTransferProtocolClientProxy : IIBitmapTransferProtocolClie
   /// </summary>
   internal static IIBitmapTransferProtocolClient CreateObjFromHandle(IntPtr instance) {
     lock(mProxies) {
-      Dus.Trace3("Create IResource object for instance: [" + instance.ToString() + "].", "DUS",
-        "C:\\agent01\\_work\\5\\b\\Release_Win32\\interfaces\\InterMediates\\ceiadapteridatapath.ifcodegen\\generated\\cs\\ceiadapteridatapath\\csharp\\src\\IIBitmapTransferProtocolClient_Impl.cs",
-        176, "CreateObjFromHandle");
+      Dus.Trace3("Create IResource object for instance: [" + instance.ToString() + "].", "DUS");
 
       IBitmapTransferProtocolClientProxy ret = null;
 
@@ -134,9 +129,7 @@ internal class IBitmapTransferProtocolClientProxy : IIBitmapTransferProtocolClie
         if(ret != null) {
           ret.mObjectReferenceCount++;
           Dus.Trace3("Existing object re-used, number of references: [" + ret.mObjectReferenceCount
-            + "].", "DUS",
-            "C:\\agent01\\_work\\5\\b\\Release_Win32\\interfaces\\InterMediates\\ceiadapteridatapath.ifcodegen\\generated\\cs\\ceiadapteridatapath\\csharp\\src\\IIBitmapTransferProtocolClient_Impl.cs",
-            187, "CreateObjFromHandle");
+            + "].", "DUS");
         }
       }
 
@@ -157,9 +150,7 @@ internal class IBitmapTransferProtocolClientProxy : IIBitmapTransferProtocolClie
           mReferenceCounts[instance] = 1;
         }
 
-        Dus.Trace3("New object created, number of objects for this instance: [" + mReferenceCounts[instance] + "].", "DUS",
-          "C:\\agent01\\_work\\5\\b\\Release_Win32\\interfaces\\InterMediates\\ceiadapteridatapath.ifcodegen\\generated\\cs\\ceiadapteridatapath\\csharp\\src\\IIBitmapTransferProtocolClient_Impl.cs",
-          209, "CreateObjFromHandle");
+        Dus.Trace3("New object created, number of objects for this instance: [" + mReferenceCounts[instance] + "].", "DUS");
       }
 
       return ret;

@@ -57,15 +57,12 @@ internal class IBitmapTransferProtocolServerProxy : IIBitmapTransferProtocolServ
 
       Dus.Trace3("Dispose called object reference count: " + mObjectReferenceCount
         + ", for object: " + mHandle.ToString() + ", disposing: " + disposing.ToString()
-        + " , already disposed: " + mDisposed.ToString() + ".", "DUS",
-        "C:\\agent01\\_work\\5\\b\\Release_Win32\\interfaces\\InterMediates\\ceiadapteridatapath.ifcodegen\\generated\\cs\\ceiadapteridatapath\\csharp\\src\\IIBitmapTransferProtocolServer_Impl.cs",
-        102, "Dispose");
+        + " , already disposed: " + mDisposed.ToString() + ".", "DUS");
 
       // When called from the finalizer (disposing false), this reports a proxy that was never
       // disposed. The native reference is then left unreleased, because only the disposing path
       // removes it.
-      Dus.Assert(disposing || mDisposed, "IPC object not disposed, destructor was called with IPC " + "references left!", "DUS", "C:\\agent01\\_work\\5\\b\\Release_Win32\\interfaces\\InterMediates\\ceiadapteridatapath.ifcodegen\\generated\\cs\\ceiadapteridatapath\\csharp\\src\\IIBitmapTransferProtocolServer_Impl.cs",
-        103, "Dispose");
+      Dus.Assert(disposing || mDisposed, "IPC object not disposed, destructor was called with IPC " + "references left!", "DUS");
 
       // Cleanup runs once, and only when the last sharing caller disposes. For example, after two
       // CreateObjFromHandle calls the first Dispose leaves the count at 1 and does nothing more.
@@ -120,9 +117,7 @@ internal class IBitmapTransferProtocolServerProxy : IIBitmapTransferProtocolServ
   /// </summary>
   internal static IIBitmapTransferProtocolServer CreateObjFromHandle(IntPtr instance) {
     lock(mProxies) {
-      Dus.Trace3("Create IResource object for instance: [" + instance.ToString() + "].", "DUS",
-        "C:\\agent01\\_work\\5\\b\\Release_Win32\\interfaces\\InterMediates\\ceiadapteridatapath.ifcodegen\\generated\\cs\\ceiadapteridatapath\\csharp\\src\\IIBitmapTransferProtocolServer_Impl.cs",
-        161, "CreateObjFromHandle");
+      Dus.Trace3("Create IResource object for instance: [" + instance.ToString() + "].", "DUS");
 
       IBitmapTransferProtocolServerProxy ret = null;
 
@@ -134,9 +129,7 @@ internal class IBitmapTransferProtocolServerProxy : IIBitmapTransferProtocolServ
         if(ret != null) {
           ret.mObjectReferenceCount++;
           Dus.Trace3("Existing object re-used, number of references: [" + ret.mObjectReferenceCount
-            + "].", "DUS",
-            "C:\\agent01\\_work\\5\\b\\Release_Win32\\interfaces\\InterMediates\\ceiadapteridatapath.ifcodegen\\generated\\cs\\ceiadapteridatapath\\csharp\\src\\IIBitmapTransferProtocolServer_Impl.cs",
-            172, "CreateObjFromHandle");
+            + "].", "DUS");
         }
       }
 
@@ -157,9 +150,7 @@ internal class IBitmapTransferProtocolServerProxy : IIBitmapTransferProtocolServ
           mReferenceCounts[instance] = 1;
         }
 
-        Dus.Trace3("New object created, number of objects for this instance: [" + mReferenceCounts[instance] + "].", "DUS",
-          "C:\\agent01\\_work\\5\\b\\Release_Win32\\interfaces\\InterMediates\\ceiadapteridatapath.ifcodegen\\generated\\cs\\ceiadapteridatapath\\csharp\\src\\IIBitmapTransferProtocolServer_Impl.cs",
-          194, "CreateObjFromHandle");
+        Dus.Trace3("New object created, number of objects for this instance: [" + mReferenceCounts[instance] + "].", "DUS");
       }
 
       return ret;

@@ -3,11 +3,12 @@
 namespace Ixvera.Proglibs.Dus
 {
     using System.Diagnostics;
+    using System.Runtime.CompilerServices;
 
     public static class Dus
     {
         public static void
-        Trace3(string message, string category, string file = null, int line = 0, string method = null)
+        Trace3(string message, string category, [CallerFilePath] string file = null, [CallerLineNumber] int line = 0, [CallerMemberName] string method = null)
         {
             Trace.WriteLine(Format(message, file, line, method), category);
         }
@@ -16,7 +17,7 @@ namespace Ixvera.Proglibs.Dus
         /// Never throws: the proxies call it from their finalizers.
         /// </summary>
         public static void
-        Assert(bool condition, string message, string category, string file = null, int line = 0, string method = null)
+        Assert(bool condition, string message, string category, [CallerFilePath] string file = null, [CallerLineNumber] int line = 0, [CallerMemberName] string method = null)
         {
             if (!condition)
             {
