@@ -105,28 +105,26 @@ namespace Ixvera.IFace.Ceiadapteridatapath
             {
                 Trace3("Create IResource object for instance: [" + instance.ToString() + "].", "DUS");
                 
-                ICeiadapteridatapathProtocols ret = null;
+                CeiadapteridatapathProtocolsProxy ret = null;
 
                 if (mProxies.ContainsKey(instance))
                 {
                     // A collected target leaves a stale entry that is overwritten here with a new
                     // proxy.
-                    ret = mProxies[instance].Target as ICeiadapteridatapathProtocols;
+                    ret = mProxies[instance].Target as CeiadapteridatapathProtocolsProxy;
                     if (ret != null)
                     {
-                        CeiadapteridatapathProtocolsProxy tmp = (CeiadapteridatapathProtocolsProxy)ret;
-                        tmp.mObjectReferenceCount++;
-                        Trace3("Existing object re-used, number of references: [" + tmp.mObjectReferenceCount + "].", "DUS");
+                        ret.mObjectReferenceCount++;
+                        Trace3("Existing object re-used, number of references: [" + ret.mObjectReferenceCount + "].", "DUS");
                     }
                 }
 
                 if (ret == null)
                 {
                     ret = new CeiadapteridatapathProtocolsProxy(instance);
-                    ((CeiadapteridatapathProtocolsProxy)ret).mObjectReferenceCount = 1;
+                    ret.mObjectReferenceCount = 1;
 
-                    WeakReference reference = new WeakReference(ret);
-                    mProxies[instance] = reference;
+                    mProxies[instance] = new WeakReference(ret);
 
                     if (mReferenceCounts.ContainsKey(instance))
                     {

@@ -105,28 +105,26 @@ namespace Ixvera.IFace.Ceiadapteridatapath
             {
                 Trace3("Create IResource object for instance: [" + instance.ToString() + "].", "DUS");
                 
-                ICeiadapteridatapath ret = null;
+                CeiadapteridatapathProxy ret = null;
 
                 if (mProxies.ContainsKey(instance))
                 {
                     // The weak reference may point to a proxy already collected; then a new proxy
                     // is made and the handle count goes up.
-                    ret = mProxies[instance].Target as ICeiadapteridatapath;
+                    ret = mProxies[instance].Target as CeiadapteridatapathProxy;
                     if (ret != null)
                     {
-                        CeiadapteridatapathProxy tmp = (CeiadapteridatapathProxy)ret;
-                        tmp.mObjectReferenceCount++;
-                        Trace3("Existing object re-used, number of references: [" + tmp.mObjectReferenceCount + "].", "DUS");
+                        ret.mObjectReferenceCount++;
+                        Trace3("Existing object re-used, number of references: [" + ret.mObjectReferenceCount + "].", "DUS");
                     }
                 }
 
                 if (ret == null)
                 {
                     ret = new CeiadapteridatapathProxy(instance);
-                    ((CeiadapteridatapathProxy)ret).mObjectReferenceCount = 1;
+                    ret.mObjectReferenceCount = 1;
 
-                    WeakReference reference = new WeakReference(ret);
-                    mProxies[instance] = reference;
+                    mProxies[instance] = new WeakReference(ret);
 
                     if (mReferenceCounts.ContainsKey(instance))
                     {

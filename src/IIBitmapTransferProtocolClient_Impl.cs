@@ -51,10 +51,10 @@ internal class IBitmapTransferProtocolClientProxy : IIBitmapTransferProtocolClie
 
       // Reaching this from the finalizer without an earlier Dispose means the native reference is
       // never released.
-      Dus.Assert(disposing || mDisposed, "IPC object not disposed, destructor was called with IPC " + "references left!", "DUS");
+      Dus.Assert(disposing || mDisposed, "IPC object not disposed, destructor was called with IPC references left!", "DUS");
 
       // Runs once, on the final Dispose(true). Finalizer calls never release anything.
-      if(disposing == true && mObjectReferenceCount == 0 && mDisposed == false) {
+      if(disposing && mObjectReferenceCount == 0 && !mDisposed) {
         mDisposed = true;
 
         // The native reference is dropped only after the last proxy built for this handle is
@@ -137,15 +137,12 @@ internal class IBitmapTransferProtocolClientProxy : IIBitmapTransferProtocolClie
         ret = new IBitmapTransferProtocolClientProxy(instance);
         ret.mObjectReferenceCount = 1;
 
-        WeakReference weakRef = new WeakReference(ret);
-        mProxies[instance] = weakRef;
+        mProxies[instance] = new WeakReference(ret);
 
         // An existing count means an earlier proxy was collected undisposed, so the count grows
         // instead of restarting at 1.
-        int referenceCount = 0;
         if(mReferenceCounts.ContainsKey(instance)) {
-          referenceCount = mReferenceCounts[instance] + 1;
-          mReferenceCounts[instance] = referenceCount;
+          mReferenceCounts[instance]++;
         } else {
           mReferenceCounts[instance] = 1;
         }
@@ -238,9 +235,7 @@ internal class IBitmapTransferProtocolClientStub {
   /// points to this handle.
   /// </summary>
   internal static void OnRelease(IntPtr serverInstance) {
-    IntPtr serverData = CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_client__data(serverInstance);
-
-    int id=(int)serverData;
+    int id = (int)CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_client__data(serverInstance);
     IIBitmapTransferProtocolClient instance;
 
     lock(mReferences) {

@@ -62,11 +62,11 @@ internal class IBitmapTransferProtocolServerProxy : IIBitmapTransferProtocolServ
       // When called from the finalizer (disposing false), this reports a proxy that was never
       // disposed. The native reference is then left unreleased, because only the disposing path
       // removes it.
-      Dus.Assert(disposing || mDisposed, "IPC object not disposed, destructor was called with IPC " + "references left!", "DUS");
+      Dus.Assert(disposing || mDisposed, "IPC object not disposed, destructor was called with IPC references left!", "DUS");
 
       // Cleanup runs once, and only when the last sharing caller disposes. For example, after two
       // CreateObjFromHandle calls the first Dispose leaves the count at 1 and does nothing more.
-      if(disposing == true && mObjectReferenceCount == 0 && mDisposed == false) {
+      if(disposing && mObjectReferenceCount == 0 && !mDisposed) {
         mDisposed = true;
 
         // Several proxies can exist for one handle if an earlier proxy was collected while still
@@ -137,15 +137,12 @@ internal class IBitmapTransferProtocolServerProxy : IIBitmapTransferProtocolServ
         ret = new IBitmapTransferProtocolServerProxy(instance);
         ret.mObjectReferenceCount = 1;
 
-        WeakReference weakRef = new WeakReference(ret);
-        mProxies[instance] = weakRef;
+        mProxies[instance] = new WeakReference(ret);
 
         // A leftover count means a previous proxy for this handle was collected without being
         // disposed. For example, a count of 1 becomes 2 here.
-        int referenceCount = 0;
         if(mReferenceCounts.ContainsKey(instance)) {
-          referenceCount = mReferenceCounts[instance] + 1;
-          mReferenceCounts[instance] = referenceCount;
+          mReferenceCounts[instance]++;
         } else {
           mReferenceCounts[instance] = 1;
         }
@@ -244,9 +241,7 @@ internal class IBitmapTransferProtocolServerStub {
   /// entry.
   /// </summary>
   internal static void OnRelease(IntPtr serverInstance) {
-    IntPtr serverData = CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_server__data(serverInstance);
-
-    int id=(int)serverData;
+    int id = (int)CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_server__data(serverInstance);
     IIBitmapTransferProtocolServer instance;
 
     lock(mReferences) {
