@@ -56,27 +56,27 @@ namespace Ixvera.IFace.Ceiadapteridatapath
                 }
                 else
                 {
-                    int32 instance;
+                    int32 id;
                     lock (mReferences)
                     {
                         // Ids only ever grow, so an id from a released stub is not handed out
                         // again until the counter wraps.
-                        instance = mICeiadapteridatapathProtocolsId++;
-                        mReferences[instance] = serverInstance;
+                        id = mICeiadapteridatapathProtocolsId++;
+                        mReferences[id] = serverInstance;
                     }
 
                     // The marker 2 must match the value is_local is asked about in
                     // GetObjFromHandle.
-                    IntPtr id = CWrapper.ceiadapteridatapath_ceiadapteridatapath_protocols__construct(callbackDelegates, new IntPtr(instance), 2, onReleaseDelegate);
-                    mStubs[serverInstance] = id;
+                    IntPtr handle = CWrapper.ceiadapteridatapath_ceiadapteridatapath_protocols__construct(callbackDelegates, new IntPtr(id), 2, onReleaseDelegate);
+                    mStubs[serverInstance] = handle;
 
-                    return id;
+                    return handle;
                 }
             }
         }
 
         internal static ICeiadapteridatapathProtocols
-        GetObjFromHandle(IntPtr serverInstance)
+        GetObjFromHandle(IntPtr handle)
         {
             ICeiadapteridatapathProtocols ret = null;
 
@@ -84,9 +84,9 @@ namespace Ixvera.IFace.Ceiadapteridatapath
             {
                 // Only handles built by this side's stubs carry an id in mReferences; any other
                 // handle returns null.
-                if (CWrapper.ceiadapteridatapath_ceiadapteridatapath_protocols__is_local(serverInstance, 2) != 0)
+                if (CWrapper.ceiadapteridatapath_ceiadapteridatapath_protocols__is_local(handle, 2) != 0)
                 {
-                    ret = mReferences[CWrapper.ceiadapteridatapath_ceiadapteridatapath_protocols__data(serverInstance).ToInt32()];
+                    ret = mReferences[CWrapper.ceiadapteridatapath_ceiadapteridatapath_protocols__data(handle).ToInt32()];
                 }
             }
 
@@ -114,22 +114,22 @@ namespace Ixvera.IFace.Ceiadapteridatapath
         /// for the same object.
         /// </summary>
         internal static void
-        OnRelease(IntPtr serverInstance)
+        OnRelease(IntPtr handle)
         {
-            int32 instance;
+            int32 id;
             ICeiadapteridatapathProtocols target;
 
-            instance = CWrapper.ceiadapteridatapath_ceiadapteridatapath_protocols__data(serverInstance).ToInt32();
+            id = CWrapper.ceiadapteridatapath_ceiadapteridatapath_protocols__data(handle).ToInt32();
 
             lock (mReferences)
             {
-                target = mReferences[instance];
-                mReferences.Remove(instance);
+                target = mReferences[id];
+                mReferences.Remove(id);
             }
 
             lock (mStubs)
             {
-                if ((mStubs.ContainsKey(target)) && (mStubs[target] == serverInstance))
+                if ((mStubs.ContainsKey(target)) && (mStubs[target] == handle))
                 {
                     mStubs.Remove(target);
                 }

@@ -58,36 +58,36 @@ namespace Ixvera.IFace.Ceiadapteridatapath
                 }
                 else
                 {
-                    int32 instance;
+                    int32 id;
                     lock (mReferences)
                     {
                         // Native code receives this integer id rather than the object, and it maps
                         // back through mReferences.
-                        instance = mICeiadapteridatapathId++;
-                        mReferences[instance] = serverInstance;
+                        id = mICeiadapteridatapathId++;
+                        mReferences[id] = serverInstance;
                     }
 
                     // The number 2 is passed to construct here and must equal the value given to
                     // is_local, which tells this side's stubs apart.
-                    IntPtr id = CWrapper.ceiadapteridatapath_ceiadapteridatapath__construct(callbackDelegates, new IntPtr(instance), 2, onReleaseDelegate);
-                    mStubs[serverInstance] = id;
+                    IntPtr handle = CWrapper.ceiadapteridatapath_ceiadapteridatapath__construct(callbackDelegates, new IntPtr(id), 2, onReleaseDelegate);
+                    mStubs[serverInstance] = handle;
 
-                    return id;
+                    return handle;
                 }
             }
         }
 
         internal static ICeiadapteridatapath
-        GetObjFromHandle(IntPtr serverInstance)
+        GetObjFromHandle(IntPtr handle)
         {
             ICeiadapteridatapath ret = null;
 
             lock (mReferences)
             {
-                if (CWrapper.ceiadapteridatapath_ceiadapteridatapath__is_local(serverInstance, 2) != 0)
+                if (CWrapper.ceiadapteridatapath_ceiadapteridatapath__is_local(handle, 2) != 0)
                 {
                     // Handles that are not local return null, so the caller falls back to a proxy.
-                    ret = mReferences[CWrapper.ceiadapteridatapath_ceiadapteridatapath__data(serverInstance).ToInt32()];
+                    ret = mReferences[CWrapper.ceiadapteridatapath_ceiadapteridatapath__data(handle).ToInt32()];
                 }
             }
 
@@ -116,22 +116,22 @@ namespace Ixvera.IFace.Ceiadapteridatapath
         /// have replaced it.
         /// </summary>
         internal static void
-        OnRelease(IntPtr serverInstance)
+        OnRelease(IntPtr handle)
         {
-            int32 instance;
+            int32 id;
             ICeiadapteridatapath target;
 
-            instance = CWrapper.ceiadapteridatapath_ceiadapteridatapath__data(serverInstance).ToInt32();
+            id = CWrapper.ceiadapteridatapath_ceiadapteridatapath__data(handle).ToInt32();
 
             lock (mReferences)
             {
-                target = mReferences[instance];
-                mReferences.Remove(instance);
+                target = mReferences[id];
+                mReferences.Remove(id);
             }
 
             lock (mStubs)
             {
-                if ((mStubs.ContainsKey(target)) && (mStubs[target] == serverInstance))
+                if ((mStubs.ContainsKey(target)) && (mStubs[target] == handle))
                 {
                     mStubs.Remove(target);
                 }

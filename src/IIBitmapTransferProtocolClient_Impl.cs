@@ -213,13 +213,13 @@ internal class IBitmapTransferProtocolClientStub {
     }
   }
 
-  internal static IIBitmapTransferProtocolClient GetObjFromHandle(IntPtr serverInstance) {
+  internal static IIBitmapTransferProtocolClient GetObjFromHandle(IntPtr handle) {
     IIBitmapTransferProtocolClient retInstance = null;
 
     lock(mReferences) {
       // Non-local handles give null, and the dispatch methods below would then fail on instance_.
-      if(CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_client__is_local(serverInstance, 2) != 0)
-        retInstance = mReferences[(int)CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_client__data(serverInstance)];
+      if(CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_client__is_local(handle, 2) != 0)
+        retInstance = mReferences[(int)CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_client__data(handle)];
     }
 
     return retInstance;
@@ -234,8 +234,8 @@ internal class IBitmapTransferProtocolClientStub {
   /// Native release callback. It removes the id, then removes the stub entry only if it still
   /// points to this handle.
   /// </summary>
-  internal static void OnRelease(IntPtr serverInstance) {
-    int id = (int)CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_client__data(serverInstance);
+  internal static void OnRelease(IntPtr handle) {
+    int id = (int)CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_client__data(handle);
     IIBitmapTransferProtocolClient instance;
 
     lock(mReferences) {
@@ -246,7 +246,7 @@ internal class IBitmapTransferProtocolClientStub {
 
     lock(mStubs) {
       // Guards against removing a newer handle that CreateHandle made for the same instance.
-      if(mStubs.ContainsKey(instance) && mStubs[instance] == serverInstance)
+      if(mStubs.ContainsKey(instance) && mStubs[instance] == handle)
         mStubs.Remove(instance);
     }
   }

@@ -218,14 +218,14 @@ internal class IBitmapTransferProtocolServerStub {
     }
   }
 
-  internal static IIBitmapTransferProtocolServer GetObjFromHandle(IntPtr serverInstance) {
+  internal static IIBitmapTransferProtocolServer GetObjFromHandle(IntPtr handle) {
     IIBitmapTransferProtocolServer retInstance = null;
 
     lock(mReferences) {
       // Returns null for handles that are not local stubs. Callers below do not check for null
       // before dispatching.
-      if(CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_server__is_local(serverInstance, 2) != 0)
-        retInstance = mReferences[(int)CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_server__data(serverInstance)];
+      if(CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_server__is_local(handle, 2) != 0)
+        retInstance = mReferences[(int)CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_server__data(handle)];
     }
 
     return retInstance;
@@ -240,8 +240,8 @@ internal class IBitmapTransferProtocolServerStub {
   /// Called by native code when the last reference goes away. It frees the id and removes the stub
   /// entry.
   /// </summary>
-  internal static void OnRelease(IntPtr serverInstance) {
-    int id = (int)CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_server__data(serverInstance);
+  internal static void OnRelease(IntPtr handle) {
+    int id = (int)CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_server__data(handle);
     IIBitmapTransferProtocolServer instance;
 
     lock(mReferences) {
@@ -253,7 +253,7 @@ internal class IBitmapTransferProtocolServerStub {
     lock(mStubs) {
       // The mapping may already point to a newer handle for the same instance. It is removed only
       // if it still refers to the handle being released.
-      if(mStubs.ContainsKey(instance) && mStubs[instance] == serverInstance)
+      if(mStubs.ContainsKey(instance) && mStubs[instance] == handle)
         mStubs.Remove(instance);
     }
   }
