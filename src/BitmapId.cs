@@ -40,7 +40,6 @@ namespace Ixvera.IFace.Ceiadapteridatapath
         public override int GetHashCode() {
             return 0
             ^ this.Id_Impl.GetHashCode();
-
         }
         /// <summary>
         /// Null on one side only gives false; both null gives true through ReferenceEquals.

@@ -50,16 +50,6 @@ namespace Ixvera.IFace.Ceiadapteridatapath
             ^ this.ResolutionX_Impl.GetHashCode()
             ^ this.ResolutionY_Impl.GetHashCode()
             ^ this.TransferSize_Impl.GetHashCode();
-
-
-
-
-
-
-
-
-
-
         }
         /// <summary>
         /// Content equality is decided by the native equals, not by the fields combined in

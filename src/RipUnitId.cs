@@ -41,7 +41,6 @@ namespace Ixvera.IFace.Ceiadapteridatapath
         public override int GetHashCode() {
             return 0
             ^ (this.Id_Impl?.GetHashCode() ?? 0);
-
         }
         /// <summary>
         /// Equality is decided natively on content; borrowed references are dropped before return.

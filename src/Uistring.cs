@@ -43,8 +43,6 @@ namespace Ixvera.IFace.Ceiadapteridatapath
         public override int GetHashCode() {
             return 0
             ^ (this.Data_Impl?.GetHashCode() ?? 0);
-
-
         }
         /// <summary>
         /// Compares native contents rather than references; each handle borrowed here is released
