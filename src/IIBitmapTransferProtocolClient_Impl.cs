@@ -236,18 +236,18 @@ internal class IBitmapTransferProtocolClientStub {
   /// </summary>
   internal static void OnRelease(IntPtr handle) {
     int id = (int)CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_client__data(handle);
-    IIBitmapTransferProtocolClient instance;
+    IIBitmapTransferProtocolClient target;
 
     lock(mReferences) {
-      instance = mReferences[id];
+      target = mReferences[id];
 
       mReferences.Remove(id);
     }
 
     lock(mStubs) {
       // Guards against removing a newer handle that CreateHandle made for the same instance.
-      if(mStubs.ContainsKey(instance) && mStubs[instance] == handle)
-        mStubs.Remove(instance);
+      if(mStubs.ContainsKey(target) && mStubs[target] == handle)
+        mStubs.Remove(target);
     }
   }
 

@@ -242,10 +242,10 @@ internal class IBitmapTransferProtocolServerStub {
   /// </summary>
   internal static void OnRelease(IntPtr handle) {
     int id = (int)CWrapper.ceiadapteridatapath_i_bitmap_transfer_protocol_server__data(handle);
-    IIBitmapTransferProtocolServer instance;
+    IIBitmapTransferProtocolServer target;
 
     lock(mReferences) {
-      instance = mReferences[id];
+      target = mReferences[id];
 
       mReferences.Remove(id);
     }
@@ -253,8 +253,8 @@ internal class IBitmapTransferProtocolServerStub {
     lock(mStubs) {
       // The mapping may already point to a newer handle for the same instance. It is removed only
       // if it still refers to the handle being released.
-      if(mStubs.ContainsKey(instance) && mStubs[instance] == handle)
-        mStubs.Remove(instance);
+      if(mStubs.ContainsKey(target) && mStubs[target] == handle)
+        mStubs.Remove(target);
     }
   }
 
