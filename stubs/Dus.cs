@@ -28,7 +28,7 @@ namespace Ixvera.Proglibs.Dus
         private static string
         Format(string message, string file, int line, string method)
         {
-            return (file == null) ? message : message + " (" + file + ":" + line + ", " + method + ")";
+            return message + " (" + file + ":" + line + ", " + method + ")";
         }
     }
 }
